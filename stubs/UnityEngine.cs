@@ -230,7 +230,7 @@ namespace UnityEngine {
 		}
 
 		public Transform Find (string name) { return children.FirstOrDefault (c => c.gameObject.name == name); }
-		public void Rotate (float x, float y, float z) { eulerAngles.z += z; }
+		public void Rotate (float x, float y, float z) { eulerAngles = new Vector3 (eulerAngles.x + x, eulerAngles.y + y, eulerAngles.z + z); }
 	}
 
 	public class Rigidbody2D : Component {
