@@ -90,11 +90,16 @@ public static class Program {
 				Console.WriteLine ("commands: click, left, right, replay, esc, wait S");
 				continue;
 			}
-			Application.Frame (events);
-			for (seconds -= Time.deltaTime; seconds > 0.001f && !Application.quitting; seconds -= Time.deltaTime)
-				Application.Frame ();
+			Run (seconds, events);
 			Console.WriteLine (Status ());
 		}
+	}
+
+	// Runs frames for the given seconds, at least one, with the input events in the first.
+	public static void Run (float seconds, Action events = null) {
+		Application.Frame (events);
+		for (seconds -= Time.deltaTime; seconds > 0.001f; seconds -= Time.deltaTime)
+			Application.Frame ();
 	}
 
 	/// <summary>
@@ -115,8 +120,9 @@ public static class Program {
 		return GameObject.FindGameObjectWithTag ("nguibest") == null ? status : status + " | GAME OVER " + Text ("nguiscore") + " " + Text ("nguibest");
 	}
 
-	static string Text (string tag) {
-		return GameObject.FindGameObjectWithTag (tag).GetComponent<UILabel> ().text;
+	// A label's text, or null while it isn't shown.
+	public static string Text (string tag) {
+		return GameObject.FindGameObjectWithTag (tag)?.GetComponent<UILabel> ().text;
 	}
 
 	static string Side (float x) {

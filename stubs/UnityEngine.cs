@@ -87,8 +87,9 @@ namespace UnityEngine {
 			var boxes = Object.FindObjectsOfType<BoxCollider2D> ();
 			var now = new HashSet<(GameObject, GameObject)> ();
 			foreach (var a in boxes) {
+				Vector3 p = a.transform.position;
 				foreach (var b in boxes) {
-					Vector3 p = a.transform.position, q = b.transform.position;
+					Vector3 q = b.transform.position;
 					if (a != b && Math.Abs (p.x - q.x) * 2 < a.size.x + b.size.x && Math.Abs (p.y - q.y) * 2 < a.size.y + b.size.y
 						&& now.Add ((a.gameObject, b.gameObject)) && !touching.Contains ((a.gameObject, b.gameObject)))
 						a.gameObject.SendMessage ("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
@@ -220,13 +221,30 @@ namespace UnityEngine {
 		}
 
 		Vector2 lossyScale {
-			get { return up == null ? localScale : new Vector2 (up.lossyScale.x * localScale.x, up.lossyScale.y * localScale.y); }
+			get {
+				Vector2 s = up == null ? new Vector2 (1, 1) : up.lossyScale;
+				return new Vector2 (s.x * localScale.x, s.y * localScale.y);
+			}
 		}
 
 		// The parent's position and scale applied to localPosition: a negative x scale mirrors.
 		public Vector3 position {
-			get { return up == null ? localPosition : new Vector2 (up.position.x + localPosition.x * up.lossyScale.x, up.position.y + localPosition.y * up.lossyScale.y); }
-			set { localPosition = up == null ? value : new Vector2 ((value.x - up.position.x) / up.lossyScale.x, (value.y - up.position.y) / up.lossyScale.y); }
+			get {
+				if (up == null)
+					return localPosition;
+				Vector3 o = up.position;
+				Vector2 s = up.lossyScale;
+				return new Vector2 (o.x + localPosition.x * s.x, o.y + localPosition.y * s.y);
+			}
+			set {
+				if (up == null) {
+					localPosition = value;
+					return;
+				}
+				Vector3 o = up.position;
+				Vector2 s = up.lossyScale;
+				localPosition = new Vector2 ((value.x - o.x) / s.x, (value.y - o.y) / s.y);
+			}
 		}
 
 		public Transform Find (string name) { return children.FirstOrDefault (c => c.gameObject.name == name); }

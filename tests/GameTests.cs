@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -12,21 +11,14 @@ public class GameTests {
 		Application.Frame ();
 	}
 
-	static void Wait (float seconds, Action events = null) {
-		Application.Frame (events);
-		for (seconds -= Time.deltaTime; seconds > 0.001f; seconds -= Time.deltaTime)
-			Application.Frame ();
-	}
-
 	// A chop, with the random branches hidden so that none ends the round.
 	static void Chop (bool left) {
 		foreach (var branch in GameObject.FindGameObjectsWithTag ("tree_die"))
 			branch.SetActive (false);
 		var tree = Object.FindObjectsOfType<TreeObjControl> () [0];
-		Wait (0.1f, left ? tree.Left : tree.Right);
+		Program.Run (0.1f, left ? tree.Left : tree.Right);
 	}
 
-	static string Text (string tag) { return GameObject.FindGameObjectWithTag (tag)?.GetComponent<UILabel> ().text; }
 	static float X (string tag) { return GameObject.FindGameObjectWithTag (tag).transform.position.x; }
 	static float Life () { return Object.FindObjectsOfType<BloodControl> () [0].transform.localScale.x; }
 
@@ -35,7 +27,7 @@ public class GameTests {
 		Load ("Menu");
 		var sdk = StartControl.sdkControl;
 		Assert.NotNull (sdk);
-		Wait (0.1f, () => Object.FindObjectsOfType<StartControl> () [0].gameObject.SendMessage ("OnMouseUp"));
+		Program.Run (0.1f, () => Object.FindObjectsOfType<StartControl> () [0].gameObject.SendMessage ("OnMouseUp"));
 		Assert.Equal ("GamePlay", Application.loadedLevelName);
 		Load ("Menu");
 		Assert.Same (sdk, StartControl.sdkControl);
@@ -50,19 +42,19 @@ public class GameTests {
 		Load ("GamePlay");
 		var tree = Object.FindObjectsOfType<TreeObjControl> () [0].transform;
 		Chop (true);
-		Assert.Equal ("1", Text ("lb_score"));
+		Assert.Equal ("1", Program.Text ("lb_score"));
 		Assert.Equal (-1.3f, X ("char"));
 		Assert.Equal (-1.16f, tree.position.y, 3);
 		Assert.True (Object.FindObjectsOfType<Woodthrow> ().Single ().transform.position.x > 0);
-		Wait (2);
+		Program.Run (2);
 		Assert.Empty (Object.FindObjectsOfType<Woodthrow> ());
 		Chop (false);
-		Assert.Equal ("2", Text ("lb_score"));
+		Assert.Equal ("2", Program.Text ("lb_score"));
 		Assert.Equal (1.3f, X ("char"));
 		Assert.True (Object.FindObjectsOfType<Woodthrow> ().Single ().transform.position.x < 0);
 		Play.check_die = true;
 		Chop (true);
-		Assert.Equal ("2", Text ("lb_score"));
+		Assert.Equal ("2", Program.Text ("lb_score"));
 		Assert.Equal (1.3f, X ("char"));
 		Assert.Equal (-2.32f, tree.position.y, 3);
 	}
@@ -72,9 +64,9 @@ public class GameTests {
 		Load ("GamePlay");
 		for (int i = 0; i < 49; i++)
 			Chop (i % 2 == 0);
-		Assert.Equal ("", Text ("lb_level"));
+		Assert.Equal ("", Program.Text ("lb_level"));
 		Chop (true);
-		Assert.Equal ("lv 1", Text ("lb_level"));
+		Assert.Equal ("lv 1", Program.Text ("lb_level"));
 	}
 
 	[Fact]
@@ -95,33 +87,33 @@ public class GameTests {
 		var segment = Object.FindObjectsOfType<MapControl> ().OrderBy (m => m.transform.position.y).ElementAt (1).transform;
 		segment.localScale = new Vector3 (1, 1, 1);
 		segment.Find ("tree").Find ("tree2").Find ("canh1").gameObject.SetActive (true);
-		Assert.Null (Text ("nguiscore"));
-		Wait (0.1f, Object.FindObjectsOfType<TreeObjControl> () [0].Right);
+		Assert.Null (Program.Text ("nguiscore"));
+		Program.Run (0.1f, Object.FindObjectsOfType<TreeObjControl> () [0].Right);
 		Assert.True (Play.check_die);
-		Assert.Equal ("SCORE :2", Text ("nguiscore"));
-		Assert.Equal ("BEST :2", Text ("nguibest"));
+		Assert.Equal ("SCORE :2", Program.Text ("nguiscore"));
+		Assert.Equal ("BEST :2", Program.Text ("nguibest"));
 		Load ("GamePlay");
 		Play.check_die = true;
-		Wait (0.1f);
-		Assert.Equal ("SCORE :0", Text ("nguiscore"));
-		Assert.Equal ("BEST :2", Text ("nguibest"));
+		Program.Run (0.1f);
+		Assert.Equal ("SCORE :0", Program.Text ("nguiscore"));
+		Assert.Equal ("BEST :2", Program.Text ("nguibest"));
 	}
 
 	[Fact]
 	public void TheLifeBarDrainsAfterTheFirstChopRefillsAndEndsTheRound () {
 		Load ("GamePlay");
-		Wait (11);
+		Program.Run (11);
 		Assert.Equal (1, Life ());
 		Chop (true);
-		Wait (5);
+		Program.Run (5);
 		float life = Life ();
 		Chop (false);
 		// The chop adds 0.05; its 0.1 s drains 0.01.
 		Assert.Equal (life + 0.04f, Life (), 3);
-		Wait (6);
+		Program.Run (6);
 		Assert.Equal (0, Life ());
-		Assert.Equal ("SCORE :2", Text ("nguiscore"));
-		Assert.Equal ("BEST :" + PlayerPrefs.GetInt ("high"), Text ("nguibest"));
+		Assert.Equal ("SCORE :2", Program.Text ("nguiscore"));
+		Assert.Equal ("BEST :" + PlayerPrefs.GetInt ("high"), Program.Text ("nguibest"));
 	}
 
 	[Fact]
@@ -129,11 +121,11 @@ public class GameTests {
 		Load ("GamePlay");
 		Chop (true);
 		Play.check_die = true;
-		Wait (0.1f, Object.FindObjectsOfType<Play> () [0].RePlay);
-		Assert.Equal ("0", Text ("lb_score"));
+		Program.Run (0.1f, Object.FindObjectsOfType<Play> () [0].RePlay);
+		Assert.Equal ("0", Program.Text ("lb_score"));
 		Assert.False (Play.check_die);
 		Input.down.Add (KeyCode.Escape);
-		Wait (0.1f);
+		Program.Run (0.1f);
 		Assert.Equal ("Menu", Application.loadedLevelName);
 	}
 }
