@@ -99,7 +99,7 @@ public class Play : MonoBehaviour
         }
     }
 
-    void FixedUpdate()
+    void LateUpdate()
     {
         // The flag lets the back-to-menu ad be requested only once per scene. The menu then loads
         // only from the dismissed or failed handlers.

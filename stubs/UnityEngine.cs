@@ -29,7 +29,7 @@ namespace UnityEngine {
 	public struct Quaternion { public static Quaternion identity; }
 	public class AndroidJavaObject { }
 	public class Collision2D { public GameObject gameObject; }
-	public static class Time { public static float deltaTime = 0.02f, time; }
+	public static class Time { public static float deltaTime = 0.02f, fixedDeltaTime = 0.02f, time; }
 	public static class Debug { public static void Log (object message) { Console.WriteLine (message); } }
 
 	public class WaitForSeconds {
@@ -61,11 +61,13 @@ namespace UnityEngine {
 		internal static List<(float, Action)> timers = new List<(float, Action)> ();
 		static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)> ();
 		static string next;
+		static float fixedTime;
 
 		public static void LoadLevel (string name) { next = name; }
 		public static void Quit () { quitting = true; }
 
 		// One frame; the host's input events (clicks, buttons) come before Update, as Unity sends them.
+		// FixedUpdate runs once for each fixed step that is due: none in a frame when frames come faster.
 		public static void Frame (Action events = null) {
 			if (next != null) {
 				objects.Clear ();
@@ -78,7 +80,8 @@ namespace UnityEngine {
 				c.started = true;
 				c.Send ("Start");
 			}
-			Send ("FixedUpdate");
+			for (; fixedTime <= Time.time; fixedTime += Time.fixedDeltaTime)
+				Send ("FixedUpdate");
 			foreach (var body in Object.FindObjectsOfType<Rigidbody2D> ()) {
 				body.velocity.y -= 9.81f * Time.deltaTime;
 				Vector3 p = body.transform.position;
@@ -102,6 +105,7 @@ namespace UnityEngine {
 				timers.Remove (timer);
 				timer.Item2 ();
 			}
+			Send ("LateUpdate");
 			Input.down.Clear ();
 			Time.time += Time.deltaTime;
 		}

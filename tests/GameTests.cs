@@ -121,11 +121,14 @@ public class GameTests {
 		Load ("GamePlay");
 		Chop (true);
 		Play.check_die = true;
+		// Only the first of these frames has a fixed step, as at a high frame rate; Escape comes after it.
+		Time.fixedDeltaTime = 0.25f;
 		Program.Run (0.1f, Object.FindObjectsOfType<Play> () [0].RePlay);
 		Assert.Equal ("0", Program.Text ("lb_score"));
 		Assert.False (Play.check_die);
 		Input.down.Add (KeyCode.Escape);
 		Program.Run (0.1f);
+		Time.fixedDeltaTime = 0.02f;
 		Assert.Equal ("Menu", Application.loadedLevelName);
 	}
 }
