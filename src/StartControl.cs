@@ -44,7 +44,7 @@ public class StartControl : MonoBehaviour {
 		}
 		deg = 0;
 		start = false;
-		StartCoroutine(WaitForGameOver(3.5f));
+		StartCoroutine(WaitForStart(3.5f));
 	}
 
 	void Update () {
@@ -71,7 +71,7 @@ public class StartControl : MonoBehaviour {
 		Application.LoadLevel("GamePlay");
 	}
 
-	IEnumerator WaitForGameOver(float waitTime) {
+	IEnumerator WaitForStart(float waitTime) {
 		yield return new WaitForSeconds (waitTime);
 		start = true;
 	}
