@@ -213,20 +213,20 @@ namespace UnityEngine {
 		public Vector3 localPosition, localScale = new Vector3 (1, 1, 1), eulerAngles;
 		public Quaternion rotation;
 		internal List<Transform> children = new List<Transform> ();
-		Transform up;
+		Transform parentTransform;
 
 		public Transform parent {
-			get { return up; }
+			get { return parentTransform; }
 			set {
-				up?.children.Remove (this);
-				up = value;
+				parentTransform?.children.Remove (this);
+				parentTransform = value;
 				value?.children.Add (this);
 			}
 		}
 
 		Vector2 lossyScale {
 			get {
-				Vector2 s = up == null ? new Vector2 (1, 1) : up.lossyScale;
+				Vector2 s = parentTransform == null ? new Vector2 (1, 1) : parentTransform.lossyScale;
 				return new Vector2 (s.x * localScale.x, s.y * localScale.y);
 			}
 		}
@@ -234,19 +234,19 @@ namespace UnityEngine {
 		// The parent's position and scale applied to localPosition: a negative x scale mirrors.
 		public Vector3 position {
 			get {
-				if (up == null)
+				if (parentTransform == null)
 					return localPosition;
-				Vector3 o = up.position;
-				Vector2 s = up.lossyScale;
+				Vector3 o = parentTransform.position;
+				Vector2 s = parentTransform.lossyScale;
 				return new Vector2 (o.x + localPosition.x * s.x, o.y + localPosition.y * s.y);
 			}
 			set {
-				if (up == null) {
+				if (parentTransform == null) {
 					localPosition = value;
 					return;
 				}
-				Vector3 o = up.position;
-				Vector2 s = up.lossyScale;
+				Vector3 o = parentTransform.position;
+				Vector2 s = parentTransform.lossyScale;
 				localPosition = new Vector2 ((value.x - o.x) / s.x, (value.y - o.y) / s.y);
 			}
 		}
